@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler receiving event data.
+/// </summary>
+public delegate void DataEventHandlerFunction(CEvent e);

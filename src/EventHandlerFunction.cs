@@ -1,0 +1,4 @@
+/// <summary>
+/// Handler taking no event data.
+/// </summary>
+public delegate void EventHandlerFunction();
