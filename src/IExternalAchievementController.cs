@@ -1,4 +1,5 @@
 using Com.Cyvotix.Framework;
+using Com.Cyvotix.FlipTheBoard.Integration;
 
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ namespace Com.Cyvotix.Framework
     public static class CommonUtils 
     {
         // Destroys all child elements
-        public static void DestroyAllChildren(Transform parent) 
+        public static void DestroyAllChildren(this Transform parent) 
         {
             // Destroy is deferred to the end of the frame, so the children stay in the hierarchy
             // while this loop runs over them.

@@ -29,7 +29,7 @@ namespace Com.Cyvotix.Managers {
         /// </summary>
         public bool IsDev {
             get {
-                return buildType == BuildTypes.AndroidDev || buildType == BuildTypes.IOSDev;
+                return buildType == BuildTypes.DevelopmentAndroid || buildType == BuildTypes.IOSDev;
             }
         }
         public bool IsOpera {

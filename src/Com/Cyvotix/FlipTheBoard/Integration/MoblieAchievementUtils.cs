@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Com.Cyvotix.FlipTheBoard.Model;
-using Com.Cyvotix.FlipTheBoard.Model.AchievementUtils;
+using static Com.Cyvotix.FlipTheBoard.Model.AchievementUtils;
 
 namespace Com.Cyvotix.FlipTheBoard.Integration
 {

@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using Com.Cyvotix.FlipTheBoard.Model;
 using Com.Cyvotix.Framework;
+using Com.Cyvotix.FlipTheBoard.Sound;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Com.Cyvotix.Framework;
+using Com.Cyvotix.FlipTheBoard.Sound;
 
 
 namespace Com.Cyvotix.FlipTheBoard.UI {
