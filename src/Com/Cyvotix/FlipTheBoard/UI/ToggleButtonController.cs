@@ -29,9 +29,15 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
         }
 		
 		/// <summary>
-		/// A click only redraws from _currentState and never flips it.
+		/// A click flips _currentState, stores it for the audioType and redraws.
 		/// </summary>
 		void OnClick () {
+			_currentState = (_currentState == ToggleState.On) ? ToggleState.Off : ToggleState.On;
+			if (audioType.Equals(AudioType.Music)) {
+				PlayerPrefsStorage.SetMusicStatus(_currentState == ToggleState.On);
+			} else if (audioType.Equals(AudioType.Sound)) {
+				PlayerPrefsStorage.SetSoundStatus(_currentState == ToggleState.On);
+			}
 			UpdateViewButton();
 		}
 		
