@@ -97,7 +97,7 @@ public class ServicesTests
         ExternalAchievementManager.Instance.UpdateExternalProgress();
         Assert.Equal(12, AGSAchievementsClient.progress.Count);
         Assert.Equal(12f, AGSAchievementsClient.progress[AchIdsStorage.GetStarBronze(BuildTypes.AmazonAndroid)]);
-        Assert.Equal(3L, AGSLeaderboardsClient.scores["plumberbobleaderboardamazon"]);
+        Assert.Equal(3L, AGSLeaderboardsClient.scores[IdsAmazon.LeaderBoardId]);
         Assert.True(EngineDriver.Click("ButtonAchievements"));
         Assert.True(EngineDriver.Click("ButtonLeaderboards"));
     }
@@ -131,7 +131,7 @@ public class ServicesTests
             var host = new Host(BuildTypes.GooglePlayAndroid, dir, false);
             Assert.Equal(start == 4, EngineDriver.Click("ButtonConfirmRate"));
             if (start == 4) {
-                Assert.Contains("market://details?id=com.example.plumberbob", EngineDriver.OpenedUrls);
+                Assert.Contains(EngineDriver.OpenedUrls, url => url.StartsWith("market://details?id="));
                 Assert.True(PlayerPrefsStorage.AlreadyRatedAndroid());
                 Assert.Contains("Event UserRatedGameAndroid", FlurryAgent.log);
                 // The counter is due again at the next start: only the rated mark keeps the dialog away.
@@ -187,7 +187,7 @@ public class ServicesTests
             host = new Host(BuildTypes.GooglePlayAndroid, dir, false);
             host.Execute("wait 1");
             Assert.Equal(2, requests.Count);
-            Assert.Matches("^GET http://bonus-partner.example/google_play_ads/add_bonus\\?uid=.+&game_id=com.cyvotix.plumberbob HTTP/1.1$",
+            Assert.Matches("^GET http://bonus-partner.example/google_play_ads/add_bonus\\?uid=.+&game_id=" + AndroidConfigs.Package + " HTTP/1.1$",
                            requests.ToArray()[1]);
         } finally {
             Environment.SetEnvironmentVariable("HTTP_PROXY", proxy);

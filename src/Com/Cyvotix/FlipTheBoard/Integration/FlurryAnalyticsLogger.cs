@@ -63,7 +63,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
 
         public static void LogClickedLightomania()
         {
-            LogEvent("ClickedLightomania");
+            LogEvent("ClickedCrossPromotion");
         }
 
         /// <summary>
