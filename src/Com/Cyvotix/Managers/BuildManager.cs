@@ -11,7 +11,7 @@ namespace Com.Cyvotix.Managers {
 		public BuildTypes buildType;
 
 		/// <summary>
-		/// True only for the store and production builds. AndroidDev and IOSDev builds never get
+		/// True only for the store and production builds. DevelopmentAndroid and IOSDev builds never get
 		/// Game Center integration.
 		/// </summary>
 		public bool HasGameCenterIntegration {
