@@ -37,7 +37,7 @@ public class PlayTests
         return host;
     }
 
-    static BoardElementApplied Tile(int id, BoardSides side = BoardSides.Front)
+    internal static BoardElementApplied Tile(int id, BoardSides side = BoardSides.Front)
     {
         return GameObject.FindGameObjectWithTag("Board").GetComponentsInChildren<BoardElementApplied>()
             .Single(t => t.id == id && t.side == side);
@@ -53,7 +53,7 @@ public class PlayTests
             : t.IsHydrant() ? t.color.ToString()[0] : char.ToLower(t.color.ToString()[0])));
     }
 
-    static string Label(string name)
+    internal static string Label(string name)
     {
         return GameObject.Find(name).GetComponent<UILabel>().text;
     }

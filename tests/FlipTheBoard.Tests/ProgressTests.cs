@@ -41,11 +41,6 @@ public class ProgressTests
         return new Host(BuildTypes.GooglePlayAndroid, dir, false);
     }
 
-    static string Text(string name)
-    {
-        return GameObject.Find(name).GetComponent<UILabel>().text;
-    }
-
     static bool Shown(UISprite sprite)
     {
         return sprite.gameObject.activeInHierarchy;
@@ -61,9 +56,9 @@ public class ProgressTests
 
         host.Execute("click ButtonPlay");
 
-        Assert.Equal("*192 of 192", Text("LabelStarsCity"));
-        Assert.Equal("*108 of 192", Text("LabelStarsFactory"));
-        Assert.Equal("200*left to unlock", Text("LabelUnlockCottageTown"));
+        Assert.Equal("*192 of 192", PlayTests.Label("LabelStarsCity"));
+        Assert.Equal("*108 of 192", PlayTests.Label("LabelStarsFactory"));
+        Assert.Equal("200*left to unlock", PlayTests.Label("LabelUnlockCottageTown"));
         Assert.False(EngineDriver.Click("ButtonCottageTown"));
         Assert.True(EngineDriver.Click("ButtonLaboratory"));
     }

@@ -16,17 +16,11 @@ using GooglePlayGames;
 using PlayHaven;
 using UnityEngine;
 using Xunit;
+using static StartTests;
 
 [Collection("Game")]
 public class ServicesTests
 {
-    static string NewDir()
-    {
-        var dir = Path.Combine(Path.GetTempPath(), "svc-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        return dir;
-    }
-
     static void SaveAllStarsLevels(int count)
     {
         new ProgressStorageManager().LoadProgress(LevelPackNames.City);

@@ -32,12 +32,6 @@ public class TutorialTests
         return tutorial.enabled ? tutorial.stepNameLabel.text : null;
     }
 
-    static BoardElementApplied Tile(int id, BoardSides side)
-    {
-        return GameManager.Instance.boardParent.GetComponentsInChildren<BoardElementApplied>()
-            .Single(t => t.id == id && t.side == side);
-    }
-
     static BoardSides VisibleSide()
     {
         return GameManager.Instance.boardParent.GetComponent<BoardRotator>().VisibleSide;
@@ -78,7 +72,7 @@ public class TutorialTests
     public void MoveOutsideTheStepIsRefused()
     {
         StartFirstPlay().Execute("drag 6 3");
-        Assert.Equal(BubbleColors.NoColor, Tile(3, BoardSides.Front).color);
+        Assert.Equal(BubbleColors.NoColor, PlayTests.Tile(3).color);
         Assert.Equal("Connect", Step());
     }
 
@@ -100,6 +94,6 @@ public class TutorialTests
         Assert.True(PlayerPrefsStorage.IsTutoriaAlreadyCompleted());
         // The game's own rules again: red may begin although the greens are not joined.
         host.Execute("drag 6 3");
-        Assert.Equal(BubbleColors.Red, Tile(3, BoardSides.Front).color);
+        Assert.Equal(BubbleColors.Red, PlayTests.Tile(3).color);
     }
 }
