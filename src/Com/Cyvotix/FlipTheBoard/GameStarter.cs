@@ -303,7 +303,7 @@ namespace Com.Cyvotix.FlipTheBoard
             phrases.oneStarPraises = new List<string> {"Not bad!", "It flows."};
             phrases.twoStarPraises = new List<string> {"Good job!", "Nice plumbing!"};
             phrases.allStarPraises = new List<string> {"Great!", "Excellent!"};
-            phrases.perfectPraises = new List<string> {"Perfect!", "Master plumber!"};
+            phrases.perfectPraises = new List<string> {"Perfect!", "Master of pipes!"};
             phrases.unhappyShouts = new List<string> {"Oh no!", "Hmm..."};
             phrases.notAllTilesOccupiedText = "Every tile must be covered by a pipe.";
             phrases.resetProgressTitle = "Reset progress";
@@ -315,7 +315,7 @@ namespace Com.Cyvotix.FlipTheBoard
             phrases.endCityStory = "The city has water again. The factory calls for you.";
             phrases.endFactoryStory = "The factory is running. On to the laboratory.";
             phrases.endLabStory = "The laboratory works again. The cottage town is next.";
-            phrases.endCottageTownStory = "Every house has water. You are the best plumber in the land!";
+            phrases.endCottageTownStory = "Every house has water. The water flows everywhere!";
             phrases.tutStepNames = new List<string> {"Connect", "Through the hole", "Flip", "Finish"};
             phrases.tutStepDescriptions = new List<string> {
                 "Drag from a green hydrant to the other green hydrant.",
