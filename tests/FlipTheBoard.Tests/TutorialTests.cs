@@ -69,6 +69,18 @@ public class TutorialTests
     }
 
     [Fact]
+    public void LastStepGoesOnFromTheRedPipesEndButNotFromTheRearHydrant()
+    {
+        var host = StartFirstPlay();
+        foreach (var command in new[] { "drag 0 1 2", "drag 6 3 4 7 8 5", "swipe 150", "drag 5 4", "drag 6 3", "swipe 150" })
+            host.Execute(command);
+        Assert.Equal(BubbleColors.NoColor, PlayTests.Tile(3, BoardSides.Rear).color);
+        Assert.Equal(BoardSides.Rear, VisibleSide());
+        host.Execute("drag 4 3 6");
+        Assert.Null(Step());
+    }
+
+    [Fact]
     public void MoveOutsideTheStepIsRefused()
     {
         StartFirstPlay().Execute("drag 6 3");

@@ -66,7 +66,8 @@ namespace Com.Cyvotix.FlipTheBoard.Tutorial {
 				new TutorialStep (new BeginningStepValidator (element => false), true, IsFrontHole,
 				                  () => rotator.VisibleSide == BoardSides.Rear && !rotator.IsRotating
 				                        && rotator.currentRotationCoef == Mathf.Round (rotator.currentRotationCoef)),
-				new TutorialStep (new BeginningStepValidator (IsRearHole), false, TutorialUtils.IsSecondRedHydrant,
+				// The red pipe goes on from wherever it now ends on the rear, never from the red hydrant.
+				new TutorialStep (new BeginningStepValidator (IsRearExceptRedHydrant), false, TutorialUtils.IsSecondRedHydrant,
 				                  () => IsPairCountReached (2))
 			};
 			hint.SetActive (true);
@@ -127,8 +128,8 @@ namespace Com.Cyvotix.FlipTheBoard.Tutorial {
 			return element.IsHole () && TutorialUtils.IsFrontHole (element);
 		}
 
-		static bool IsRearHole (BoardElementApplied element) {
-			return element.IsHole () && !TutorialUtils.IsFrontHole (element);
+		static bool IsRearExceptRedHydrant (BoardElementApplied element) {
+			return element.side == BoardSides.Rear && !TutorialUtils.IsSecondRedHydrant (element);
 		}
 	}
 }
