@@ -318,7 +318,7 @@ namespace Com.Cyvotix.FlipTheBoard
             phrases.endCottageTownStory = "Every house has water. The water flows everywhere!";
             phrases.tutStepNames = new List<string> {"Connect", "Through the hole", "Flip", "Finish"};
             phrases.tutStepDescriptions = new List<string> {
-                "Drag from a green hydrant to the other green hydrant.",
+                "Drag from the top-left green hydrant to the other green hydrant.",
                 "Lead the red pipe into the hole.",
                 "Swipe sideways to flip the board.",
                 "Lead the red pipe from the hole to the red hydrant."
