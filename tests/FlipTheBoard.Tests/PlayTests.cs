@@ -188,6 +188,19 @@ public class PlayTests
     }
 
     [Fact]
+    public void AReloadWhileTheFinishWaitsEndsTheFinishWithTheLevel()
+    {
+        var host = Open(City, 1);
+        host.Execute("drag 0 3 6 7");
+        host.Execute("drag 2 1 4 5 8");
+        host.Execute("click ButtonReload");
+        host.Execute("wait 1");
+        Assert.True(GameObject.Find("PanelGame").activeSelf);
+        Assert.Null(GameObject.Find("PanelLevelComplete"));
+        Assert.Equal(LevelCompletionStatus.Unlocked, Saved(1));
+    }
+
+    [Fact]
     public void ACellLeftEmptyIsToldAndPlayGoesOn()
     {
         var host = Open(City, 1);

@@ -98,8 +98,12 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
             return MoveInHand.GetLastAppliedElement();
         }
 
+        /// <summary>
+        /// The level ends: so does a completion still waiting to show its win screen.
+        /// </summary>
         public void Reset()
         {
+            StopAllCoroutines();
             MoveInHand = null;
             IsMoveInHandEnded = false;
         }
