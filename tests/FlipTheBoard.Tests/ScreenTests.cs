@@ -67,16 +67,17 @@ public class ScreenTests
     }
 
     [Fact]
-    public void PacksLastLevelShowsTheEndStoryOnceInsteadOfTheWinScreenWhichThenHasNoNext()
+    public void PacksLastLevelShowsTheEndStoryOnceOverThePacksGridThenTheWinScreenWithNoNext()
     {
         var host = Start();
         Open(host, "City", 63);
         Win(host);
         var screen = Screen(host);
-        Assert.StartsWith("screen: PanelGame, PanelStory(Clone)\n", screen);
+        Assert.StartsWith("screen: PanelLevelGrid, PanelStory(Clone)\n", screen);
         Assert.Contains("LabelStory: " + PhrasesStorage.Instance.endCityStory, screen);
         host.Execute("click ButtonCancel");
-        host.Execute("click ButtonReload");
+        Assert.StartsWith("screen: PanelLevelGrid\n", Screen(host));
+        host.Execute("click Level64");
         Win(host);
         screen = Screen(host);
         Assert.StartsWith("screen: PanelLevelComplete\n", screen);
@@ -98,14 +99,16 @@ public class ScreenTests
     }
 
     [Fact]
-    public void PacksFirstLevelShowsTheStartStoryOnce()
+    public void PacksFirstLevelShowsTheStartStoryOnceAndItGoesWithTheScreen()
     {
         var host = Start();
         host.Execute("click ButtonPlay");
         var screen = Screen(host);
         Assert.StartsWith("screen: PanelGame, PanelStory(Clone)\n", screen);
         Assert.Contains("LabelStory: " + PhrasesStorage.Instance.startCityStory, screen);
-        foreach (var button in new[] {"ButtonCancel", "ButtonBackToGrid", "Level1"}) host.Execute("click " + button);
+        host.Execute("click ButtonBackToGrid");
+        Assert.StartsWith("screen: PanelLevelGrid\n", Screen(host));
+        host.Execute("click Level1");
         Assert.StartsWith("screen: PanelGame\n", Screen(host));
     }
 

@@ -33,6 +33,8 @@ namespace Com.Cyvotix.FlipTheBoard.Managers
             if (!GameManager.Instance.IsCurrentLevelLast || PlayerPrefsStorage.WasEndStoryShown(pack)) {
                 return false;
             }
+            // The end story is told over the finished pack's grid.
+            UIManager.Instance.BackToCurrentLevelPackWhileInGame();
             var phrases = PhrasesStorage.Instance;
             ShowStory(new Dictionary<string, string> {
                 {LevelPackNames.City, phrases.endCityStory}, {LevelPackNames.Factory, phrases.endFactoryStory},

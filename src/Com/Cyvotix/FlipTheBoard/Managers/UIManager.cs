@@ -126,7 +126,13 @@ namespace Com.Cyvotix.FlipTheBoard.Managers
             StartCoroutine(backgroundController.ShowGameBackground(CurrentLevelPackName));
         }
 
+        /// <summary>
+        /// A story or dialog open on the screen left is closed, as its cancel button closes it.
+        /// </summary>
         void ShowScreen(GameObject screen) {
+            foreach (ButtonDialogCancel cancel in DialogManager.Instance.dialogParent.GetComponentsInChildren<ButtonDialogCancel>()) {
+                Destroy(cancel.transform.parent.gameObject);
+            }
             foreach (GameObject each in new[] {mainMenu, levelPacksList, levelPackGrid, gameScreen, levelComplete, settings, about}) {
                 each.SetActive(each == screen);
             }
