@@ -59,6 +59,7 @@ public class ProgressTests
         Assert.Equal("*192 of 192", PlayTests.Label("LabelStarsCity"));
         Assert.Equal("*108 of 192", PlayTests.Label("LabelStarsFactory"));
         Assert.Equal("200*left to unlock", PlayTests.Label("LabelUnlockCottageTown"));
+        Assert.Null(GameObject.Find("LabelUnlockLaboratory"));
         Assert.False(EngineDriver.Click("ButtonCottageTown"));
         Assert.True(EngineDriver.Click("ButtonLaboratory"));
     }

@@ -154,8 +154,9 @@ namespace Com.Cyvotix.FlipTheBoard
             PackButton(panel, LevelPackNames.Factory);
             packManager.labButton = PackButton(panel, LevelPackNames.Laboratory);
             packManager.cottageTownButton = PackButton(panel, LevelPackNames.CottageTown);
-            packManager.labButton.levelPackAdditionalInfo = Label(panel, "LabelUnlockLaboratory", "");
-            packManager.cottageTownButton.levelPackAdditionalInfo = Label(panel, "LabelUnlockCottageTown", "");
+            // The stars left to unlock show with the locked look only.
+            packManager.labButton.levelPackAdditionalInfo = Label(packManager.labButton.levelPackIconDisabled, "LabelUnlockLaboratory", "");
+            packManager.cottageTownButton.levelPackAdditionalInfo = Label(packManager.cottageTownButton.levelPackIconDisabled, "LabelUnlockCottageTown", "");
             packManager.labelCollectedStarsCity = Label(panel, "LabelStarsCity", "");
             packManager.labelCollectedStarsFactory = Label(panel, "LabelStarsFactory", "");
             packManager.labelCollectedStarsLab = Label(panel, "LabelStarsLaboratory", "");
