@@ -213,6 +213,7 @@ public class PlayTests
         Assert.True(GameObject.Find("PanelGame").activeSelf);
         host.Execute("drag 2 1 4");
         Assert.Equal("RyYry.rRY", Board());
+        Assert.Equal("", Label("LabelMessage"));
     }
 
     [Fact]

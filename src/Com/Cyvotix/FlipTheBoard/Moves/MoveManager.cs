@@ -79,6 +79,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
             AchievementManager.Instance.UpdatePairsCount();
             if (!AchievementManager.Instance.AreAllHydrantsConnected())
             {
+                UIManager.Instance.ShowMessage("", "");
                 return;
             }
             if (FindUtils.FindAllFreeTiles().Concat(FindUtils.FindAllHoles())
