@@ -37,6 +37,11 @@ public class GameBackgroundController : MonoBehaviour {
 		DisableAllBackgrounds();
 		menuBackground.Disable();
 		_backgrounds[levelPackName].Enable();
+		// Hidden and shown again, the factory's steam starts again.
+		SteamController steam = _backgrounds[levelPackName].GetComponent<SteamController>();
+		if (steam != null) {
+			steam.Enable();
+		}
 	}
 	
 	public IEnumerator ShowMenuBackground () {

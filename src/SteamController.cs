@@ -9,13 +9,6 @@ public class SteamController : MonoBehaviour {
 
 	public List<ParticleSystem> steamSources;
 	
-	/// <summary>
-	/// Starting here and in Enable can leave two emitter loops running.
-	/// </summary>
-	void Start () {
-		StartCoroutine(EmitSteam());
-	}
-
 	public void Enable () {
 		gameObject.Enable();
 		StartCoroutine(EmitSteam());

@@ -117,14 +117,14 @@ public class ScreenTests
     {
         var host = Start();
         Open(host, "Factory", 1);
-        host.Execute("wait 2.1");
-        Assert.Contains(GameObject.Find("BackgroundFactory").GetComponent<SteamController>().steamSources, s => s.isPlaying);
         Win(host);
         host.Execute("click ButtonNext");
         Assert.Equal(2, GameManager.Instance.CurrentGameLevel.LevelIndex);
         Win(host);
         host.Execute("click ButtonWinReload");
         Assert.StartsWith("screen: PanelGame\nBackgroundFactory\n", Screen(host));
+        host.Execute("wait 2.1");
+        Assert.Contains(GameObject.Find("BackgroundFactory").GetComponent<SteamController>().steamSources, s => s.isPlaying);
         FlurryAgent.log.Clear();
         host.Execute("click ButtonReload");
         Assert.Equal(new[] {"Event LevelReloaded level=2", "Event LevelLoaded level=2"}, FlurryAgent.log);
