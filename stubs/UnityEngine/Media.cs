@@ -48,15 +48,15 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; Debug.Log("Audio: play " + (clip != null ? clip.name : "nothing") + (loop ? " (loop)" : "")); }
-        public void Stop() { isPlaying = false; }
+        public void Stop() { isPlaying = false; Debug.Log("Audio: stop " + (clip != null ? clip.name : "nothing")); }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { Debug.Log("Audio: play once " + (clip != null ? clip.name : "nothing")); }
     }
 
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { isPlaying = true; Debug.Log("Particles: play " + name); }
+        public void Stop() { isPlaying = false; Debug.Log("Particles: stop " + name); }
     }
 
     public class AnimationEvent
