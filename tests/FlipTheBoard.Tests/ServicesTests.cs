@@ -125,7 +125,7 @@ public class ServicesTests
             var host = new Host(BuildTypes.GooglePlayAndroid, dir, false);
             Assert.Equal(start == 4, EngineDriver.Click("ButtonConfirmRate"));
             if (start == 4) {
-                Assert.Contains(EngineDriver.OpenedUrls, url => url.StartsWith("market://details?id="));
+                Assert.Contains(AndroidConfigs.GooglePlayUrl, EngineDriver.OpenedUrls);
                 Assert.True(PlayerPrefsStorage.AlreadyRatedAndroid());
                 Assert.Contains("Event UserRatedGameAndroid", FlurryAgent.log);
                 // The counter is due again at the next start: only the rated mark keeps the dialog away.

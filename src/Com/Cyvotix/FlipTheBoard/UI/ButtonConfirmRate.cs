@@ -11,7 +11,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 		void OnClick () {
 			// The store page opens and the game is marked rated before the prompt's parent panel
 			// goes away.
-			Application.OpenURL("market://details?id=com.example.plumberbob");
+			Application.OpenURL(AndroidConfigs.GooglePlayUrl);
 			PlayerPrefsStorage.MarkAndroidAsRated();
 			FlurryAnalyticsLogger.LogUserRatedGameAndroid();
 			// Destroys the whole prompt panel this button belongs to.
