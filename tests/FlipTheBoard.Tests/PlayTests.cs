@@ -22,15 +22,13 @@ public class PlayTests
     /// <summary>Opens a level from its pack's grid, the levels before it finished and the tutorial done.</summary>
     static Host Open(string pack, int index)
     {
-        var dir = Path.Combine(Path.GetTempPath(), "play-" + Guid.NewGuid().ToString("N"));
+        var dir = StartTests.NewDir();
         Directory.CreateDirectory(dir);
         EngineDriver.Reset(dir, RuntimePlatform.Android);
         PlayerPrefsStorage.MarkAlreadyPlayedGame();
         PlayerPrefsStorage.MarkTutorialAsCompleted();
         PlayerPrefsStorage.MarkBeginStoryAsShown(pack);
-        var progress = new ProgressStorageManager();
-        progress.LoadProgress(pack);
-        for (int i = 0; i < index; i++) progress.SaveProgress(pack, i, new LevelAchievement(LevelCompletionStatus.NoStars));
+        StartTests.SaveLevels(pack, index, LevelCompletionStatus.NoStars);
         PlayerPrefs.Save();
         var host = new Host(BuildTypes.GooglePlayAndroid, dir, false);
         foreach (var button in new[] {"ButtonPlay", "Button" + pack, "Level" + (index + 1)}) host.Execute("click " + button);

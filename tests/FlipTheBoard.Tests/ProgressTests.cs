@@ -19,19 +19,10 @@ public class ProgressTests
 
     static string FreshData()
     {
-        var dir = Path.Combine(Path.GetTempPath(), "progress-" + Guid.NewGuid().ToString("N"));
+        var dir = StartTests.NewDir();
         Directory.CreateDirectory(dir);
         EngineDriver.Reset(dir, RuntimePlatform.Android);
         return dir;
-    }
-
-    static void Save(string pack, int count, LevelCompletionStatus status)
-    {
-        var storage = new ProgressStorageManager();
-        storage.LoadProgress(pack);
-        for (var i = 0; i < count; i++) {
-            storage.SaveProgress(pack, i, new LevelAchievement(status));
-        }
     }
 
     static Host StartWithSavedProgress(string dir)
@@ -50,8 +41,8 @@ public class ProgressTests
     public void PackListShowsSavedStarsAndUnlocksPacksByTotalStars()
     {
         var dir = FreshData();
-        Save(City, 64, LevelCompletionStatus.AllStars);
-        Save(LevelPackNames.Factory, 36, LevelCompletionStatus.Perfect);
+        StartTests.SaveLevels(City, 64, LevelCompletionStatus.AllStars);
+        StartTests.SaveLevels(LevelPackNames.Factory, 36, LevelCompletionStatus.Perfect);
         var host = StartWithSavedProgress(dir);
 
         host.Execute("click ButtonPlay");
@@ -68,7 +59,7 @@ public class ProgressTests
     public void PackGridShowsEachLevelsSavedState()
     {
         var dir = FreshData();
-        Save(City, 1, LevelCompletionStatus.Perfect);
+        StartTests.SaveLevels(City, 1, LevelCompletionStatus.Perfect);
         new ProgressStorageManager().SaveProgress(City, 1, new LevelAchievement(LevelCompletionStatus.TwoStars));
         var host = StartWithSavedProgress(dir);
 
@@ -87,7 +78,7 @@ public class ProgressTests
     public void ResetFromSettingsEmptiesProgressAndCancelOnlyClosesTheDialog()
     {
         var dir = FreshData();
-        Save(City, 3, LevelCompletionStatus.AllStars);
+        StartTests.SaveLevels(City, 3, LevelCompletionStatus.AllStars);
         var host = StartWithSavedProgress(dir);
 
         host.Execute("click ButtonSettings");
@@ -153,7 +144,7 @@ public class ProgressTests
     public void DamagedProgressFileFallsBackToDefaultProgress()
     {
         var dir = FreshData();
-        Save(City, 5, LevelCompletionStatus.Perfect);
+        StartTests.SaveLevels(City, 5, LevelCompletionStatus.Perfect);
         File.WriteAllText(Path.Combine(dir, "City.xml"), "damaged");
 
         var pack = new ProgressStorageManager().LoadProgress(City);

@@ -32,16 +32,6 @@ public class ScreenTests
         host.Execute("wait 0.6");
     }
 
-    static string Output(Action action)
-    {
-        var console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try { action(); }
-        finally { Console.SetOut(console); }
-        return output.ToString();
-    }
-
     static int Count(string text, string part)
     {
         return Regex.Matches(text, Regex.Escape(part)).Count;

@@ -21,14 +21,6 @@ using static StartTests;
 [Collection("Game")]
 public class ServicesTests
 {
-    static void SaveAllStarsLevels(int count)
-    {
-        new ProgressStorageManager().LoadProgress(LevelPackNames.City);
-        for (var i = 0; i < count; i++) {
-            new ProgressStorageManager().SaveProgress(LevelPackNames.City, i, new LevelAchievement(AchievementUtils.LevelCompletionStatus.AllStars));
-        }
-    }
-
     static void RunUntil(Host host, Func<bool> done)
     {
         for (var i = 0; i < 300 && !done(); i++) {
@@ -71,15 +63,16 @@ public class ServicesTests
     public void PlayGamesGetsOnlyCompleteRewardsAndTheScore()
     {
         new Host(BuildTypes.GooglePlayAndroid, NewDir(), false);
-        SaveAllStarsLevels(9);
+        SaveLevels(LevelPackNames.City, 9, AchievementUtils.LevelCompletionStatus.AllStars);
         ExternalAchievementManager.Instance.UpdateExternalProgress();
         var platform = (PlayGamesPlatform)Social.Active;
         var bronze = AchIdsStorage.GetStarBronze(BuildTypes.GooglePlayAndroid);
         Assert.Equal(new[] { bronze }, platform.achievementProgress.Keys);
         Assert.Equal(100.0, platform.achievementProgress[bronze]);
         Assert.Equal(27L, platform.scores["YOUR_GPGS_LEADERBOARD_ID"]);
-        Assert.True(EngineDriver.Click("ButtonAchievements"));
-        Assert.True(EngineDriver.Click("ButtonLeaderboards"));
+        var shown = Output(() => { EngineDriver.Click("ButtonAchievements"); EngineDriver.Click("ButtonLeaderboards"); });
+        Assert.Contains("  " + bronze + " 100%", shown);
+        Assert.Contains("Play Games leaderboard YOUR_GPGS_LEADERBOARD_ID: 27", shown);
     }
 
     [Fact]
@@ -87,13 +80,14 @@ public class ServicesTests
     {
         AGSAchievementsClient.progress.Clear();
         new Host(BuildTypes.AmazonAndroid, NewDir(), false);
-        SaveAllStarsLevels(1);
+        SaveLevels(LevelPackNames.City, 1, AchievementUtils.LevelCompletionStatus.AllStars);
         ExternalAchievementManager.Instance.UpdateExternalProgress();
         Assert.Equal(12, AGSAchievementsClient.progress.Count);
         Assert.Equal(12f, AGSAchievementsClient.progress[AchIdsStorage.GetStarBronze(BuildTypes.AmazonAndroid)]);
         Assert.Equal(3L, AGSLeaderboardsClient.scores[IdsAmazon.LeaderBoardId]);
-        Assert.True(EngineDriver.Click("ButtonAchievements"));
-        Assert.True(EngineDriver.Click("ButtonLeaderboards"));
+        var shown = Output(() => { EngineDriver.Click("ButtonAchievements"); EngineDriver.Click("ButtonLeaderboards"); });
+        Assert.Contains("GameCircle achievements:", shown);
+        Assert.Contains("  " + IdsAmazon.LeaderBoardId + " 3", shown);
     }
 
     [Theory]
@@ -107,7 +101,7 @@ public class ServicesTests
         AGSClient.ServiceAvailable = false;
         try {
             new Host(build, NewDir(), false);
-            SaveAllStarsLevels(9);
+            SaveLevels(LevelPackNames.City, 9, AchievementUtils.LevelCompletionStatus.AllStars);
             ExternalAchievementManager.Instance.UpdateExternalProgress();
         } finally {
             AGSClient.ServiceAvailable = true;

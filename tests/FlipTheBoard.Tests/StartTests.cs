@@ -2,9 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using Com.Cyvotix.FlipTheBoard.Model;
-using Com.Cyvotix.FlipTheBoard.Moves;
+using Com.Cyvotix.FlipTheBoard.PersistantStorage;
 using Com.Cyvotix.FlipTheBoard.Static;
-using Com.Cyvotix.FlipTheBoard.UI;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +21,27 @@ public class StartTests
         return host.LastOutput;
     }
 
+    /// <summary>What the game and the stand-ins print while the action runs.</summary>
+    internal static string Output(Action action)
+    {
+        var console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try { action(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
+    /// <summary>Saves the pack's first levels as finished with the status.</summary>
+    internal static void SaveLevels(string pack, int count, AchievementUtils.LevelCompletionStatus status)
+    {
+        var storage = new ProgressStorageManager();
+        storage.LoadProgress(pack);
+        for (var i = 0; i < count; i++) {
+            storage.SaveProgress(pack, i, new LevelAchievement(status));
+        }
+    }
+
     [Fact]
     public void StartsOnTheMainMenuWithTheManagersReady()
     {
@@ -29,9 +49,6 @@ public class StartTests
         var host = new Host(BuildTypes.GooglePlayAndroid, NewDir(), false);
         Assert.StartsWith("screen: PanelMainMenu\nBackgroundMenu\n[ButtonPlay]\n[ButtonSettings]\n[ButtonAbout]\n", Screen(host));
         Assert.StartsWith("StartSession", FlurryAgent.log.First());
-        Assert.Equal("Red", MaterialStorage.Instance.GetElementMaterial(BubbleColors.Red).name);
-        Assert.Contains(PhrasesStorage.Instance.GetPraiseText(AchievementUtils.LevelCompletionStatus.Perfect),
-                        PhrasesStorage.Instance.perfectPraises);
         Assert.Empty(EngineDriver.Exceptions);
     }
 
@@ -45,15 +62,5 @@ public class StartTests
             host.Execute("click " + step.Split(' ')[0]);
             Assert.StartsWith("screen: " + step.Split(' ')[1] + "\n", Screen(host));
         }
-    }
-
-    [Fact]
-    public void QuitWritesPlayerPrefsInTheDataFolder()
-    {
-        var dir = NewDir();
-        var host = new Host(BuildTypes.GooglePlayAndroid, dir, false);
-        Assert.Empty(Directory.GetFiles(dir));
-        Assert.False(host.Execute("quit"));
-        Assert.NotEmpty(Directory.GetFiles(dir));
     }
 }

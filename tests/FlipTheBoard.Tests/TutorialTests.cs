@@ -16,7 +16,7 @@ using Xunit;
 [Collection("Game")]
 public class TutorialTests
 {
-    readonly string _dir = Path.Combine(Path.GetTempPath(), "tut-" + Guid.NewGuid().ToString("N"));
+    readonly string _dir = StartTests.NewDir();
 
     Host StartFirstPlay()
     {
