@@ -1,7 +1,6 @@
 // Stand-in for the Unity 4 Transform: a hierarchy with local and world position, rotation and scale.
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -44,11 +43,6 @@ namespace UnityEngine
             set { localRotation = p != null ? Quaternion.Inverse(p.rotation) * value : value; }
         }
         public Vector3 lossyScale { get { return p != null ? Vector3.Scale(p.lossyScale, localScale) : localScale; } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 v)
         {
@@ -65,17 +59,8 @@ namespace UnityEngine
             return new Vector3(b.x == 0 ? a.x : a.x / b.x, b.y == 0 ? a.y : a.y / b.y, b.z == 0 ? a.z : a.z / b.z);
         }
 
-        public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
-
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public Transform Find(string name)
-        {
-            Transform t = this;
-            foreach (var part in name.Split('/'))
-                if ((t = t.children.FirstOrDefault(c => c.name == part)) == null) return null;
-            return t;
-        }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
 }
