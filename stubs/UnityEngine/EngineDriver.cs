@@ -241,15 +241,15 @@ namespace UnityEngine
 
         // Clones a GameObject with its children and components: every instance field is copied, references into
         // the original point to the clones, lists and arrays are copied likewise.
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object Clone(Object original)
         {
             var src = original as GameObject ?? (original as Component)?.gameObject;
             if (src == null) { var x = original.Copy(); x.name = original.name + "(Clone)"; return x; }
             var map = new Dictionary<Object, Object>();
             var root = Build(src, null, map);
             root.name = src.name + "(Clone)";
-            root.transform.localPosition = position ?? src.transform.position;
-            root.transform.localRotation = rotation ?? src.transform.rotation;
+            root.transform.localPosition = src.transform.position;
+            root.transform.localRotation = src.transform.rotation;
             foreach (var pair in map)
             {
                 if (!(pair.Key is Component from) || from is Transform) continue;

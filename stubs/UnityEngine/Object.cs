@@ -18,16 +18,9 @@ namespace UnityEngine
 
         internal Object Copy() { return (Object)MemberwiseClone(); }
 
-        public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
+        public static Object Instantiate(Object original) { return Engine.Clone(original); }
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
-        public static void DestroyImmediate(Object obj) { Engine.Kill(obj); Engine.Purge(); }
-        public static void DontDestroyOnLoad(Object target) { }
-        public static Object FindObjectOfType(Type type) { return Engine.Find(type).FirstOrDefault(); }
         public static T FindObjectOfType<T>() where T : Object { return Engine.Find(typeof(T)).OfType<T>().FirstOrDefault(); }
-        public static Object[] FindObjectsOfType(Type type) { return Engine.Find(type).ToArray(); }
-        public static T[] FindObjectsOfType<T>() where T : Object { return Engine.Find(typeof(T)).OfType<T>().ToArray(); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
     }
 
@@ -39,8 +32,6 @@ namespace UnityEngine
         public Type m_Type0, m_Type1, m_Type2;
         public RequireComponent(Type t0, Type t1 = null, Type t2 = null) { m_Type0 = t0; m_Type1 = t1; m_Type2 = t2; }
     }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction
