@@ -15,13 +15,12 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             transform = new Transform { gameObject = this };
             comps.Add(transform);
             Engine.all.Add(this);
-            foreach (var t in components) AddComponent(t);
         }
 
         public bool activeSelf { get { return selfActive; } }
@@ -38,7 +37,6 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)Engine.Add(this, typeof(T)); }
         public Component GetComponent(Type type) { return comps.FirstOrDefault(type.IsInstanceOfType); }
         public T GetComponent<T>() { return comps.OfType<T>().FirstOrDefault(); }
-        public T[] GetComponents<T>() { return comps.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
