@@ -1,12 +1,10 @@
 // Stand-in for Unity 4 rendering, audio, particles, animation and GUI.Button: plain objects that keep what they are told.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
     public class Renderer : Component
     {
-        public bool enabled { get; set; } = true;
         public Material material { get; set; }
     }
     public class MeshRenderer : Renderer { }
@@ -24,20 +22,13 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        Material() { }
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; color = source.color; name = source.name; }
         public Shader shader { get; set; }
         public Texture mainTexture { get; set; }
         public Color color { get; set; } = Color.white;
     }
 
     public class Texture : Object { }
-    public class Texture2D : Texture
-    {
-        Texture2D() { }
-        public Texture2D(int width, int height) { }
-    }
 
     public class AudioClip : Object { }
 
@@ -45,7 +36,6 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public float volume { get; set; } = 1f;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; Debug.Log("Audio: play " + (clip != null ? clip.name : "nothing") + (loop ? " (loop)" : "")); }
         public void Stop() { isPlaying = false; }
@@ -62,7 +52,6 @@ namespace UnityEngine
     public class AnimationEvent
     {
         public string functionName { get; set; }
-        public float time { get; set; }
     }
 
     public class AnimationClip : Object
@@ -76,22 +65,16 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         bool _pending;
-        List<AnimationClip> _clips = new List<AnimationClip>();
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
-        public bool isPlaying { get; private set; }
 
-        public void AddClip(AnimationClip clip, string newName) { clip.name = newName; _clips.Add(clip); }
         public bool Play() { return Play(clip); }
-        public bool Play(string animation) { return Play(_clips.FirstOrDefault(c => c.name == animation)); }
         bool Play(AnimationClip played)
         {
             if (!gameObject.activeInHierarchy || played == null) return false;
-            isPlaying = true;
             foreach (var e in played.events) SendMessage(e.functionName);
             return true;
         }
-        public void Stop() { isPlaying = false; }
         void OnEnable() { _pending = playAutomatically; }
         void Update() { if (_pending) { _pending = false; Play(); } }
     }
