@@ -44,13 +44,6 @@ namespace GooglePlayGames
             }
         }
 
-        public void ShowLeaderboardUI()
-        {
-            foreach (var board in scores.Keys) {
-                ShowLeaderboardUI(board);
-            }
-        }
-
         public void ShowLeaderboardUI(string board)
         {
             long score;

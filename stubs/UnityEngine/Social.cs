@@ -15,7 +15,6 @@ namespace UnityEngine.SocialPlatforms
         void ReportProgress(string achievementID, double progress, Action<bool> callback);
         void ReportScore(long score, string board, Action<bool> callback);
         void ShowAchievementsUI();
-        void ShowLeaderboardUI();
     }
 
     class Local : ISocialPlatform, ILocalUser
@@ -26,7 +25,6 @@ namespace UnityEngine.SocialPlatforms
         public void ReportProgress(string achievementID, double progress, Action<bool> callback) { Debug.Log("Social: progress " + achievementID + " " + progress + " not sent"); callback(false); }
         public void ReportScore(long score, string board, Action<bool> callback) { Debug.Log("Social: score " + score + " on " + board + " not sent"); callback(false); }
         public void ShowAchievementsUI() { Debug.Log("Social: no achievements UI"); }
-        public void ShowLeaderboardUI() { Debug.Log("Social: no leaderboard UI"); }
     }
 }
 
@@ -50,6 +48,5 @@ namespace UnityEngine
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
         public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
         public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
-        public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
     }
 }
