@@ -4,7 +4,6 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
     public float alpha = 1f;
-    public Color color = Color.white;
 }
 
 public class UILabel : UIWidget
@@ -12,20 +11,14 @@ public class UILabel : UIWidget
     public string text = "";
 }
 
-public class UISprite : UIWidget
-{
-    public string spriteName;
-}
+public class UISprite : UIWidget { }
 
 public class UIAtlas : MonoBehaviour
 {
     public UIAtlas replacement;
 }
 
-public class UIFont : MonoBehaviour
-{
-    public UIFont replacement;
-}
+public class UIFont : MonoBehaviour { }
 
 public class UIRoot : MonoBehaviour
 {
@@ -42,19 +35,11 @@ public class UICamera : MonoBehaviour
 
 public class TweenPosition : MonoBehaviour
 {
-    public Vector3 from, to;
-    public float duration = 1f;
+    public Vector3 to;
 }
 
 public static class NGUITools
 {
-    public static GameObject AddChild(GameObject parent)
-    {
-        var go = new GameObject();
-        if (parent != null) { go.transform.parent = parent.transform; Place(go.transform, Vector3.zero, Quaternion.identity, Vector3.one); go.layer = parent.layer; }
-        return go;
-    }
-
     // A clone of the prefab under parent, keeping the prefab's local position, rotation and scale.
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
