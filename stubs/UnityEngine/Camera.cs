@@ -47,8 +47,6 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Vector3 point { get; set; }
-        public float distance { get; set; }
         public Collider collider { get; set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
@@ -81,7 +79,7 @@ namespace UnityEngine
                     }
                     if (near > far || near < 0 || near >= best) continue;
                     best = near;
-                    hitInfo = new RaycastHit { point = ray.origin + ray.direction * near, distance = near, collider = box };
+                    hitInfo = new RaycastHit { collider = box };
                 }
             }
             return hitInfo.collider != null;

@@ -11,7 +11,6 @@ namespace UnityEngine
     public class WWW
     {
         volatile bool _done;
-        public string url { get; private set; }
         public string text { get; private set; }
         public string error { get; private set; }
         public bool isDone { get { return _done; } }
@@ -19,7 +18,6 @@ namespace UnityEngine
         // HTTP_PROXY (or http_proxy) is honoured, read when the request starts.
         public WWW(string url)
         {
-            this.url = url;
             var proxy = Environment.GetEnvironmentVariable("HTTP_PROXY") ?? Environment.GetEnvironmentVariable("http_proxy");
             var handler = new HttpClientHandler { UseProxy = !string.IsNullOrEmpty(proxy), Proxy = string.IsNullOrEmpty(proxy) ? null : new WebProxy(proxy) };
             Task.Run(async () =>
