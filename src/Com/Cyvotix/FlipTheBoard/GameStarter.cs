@@ -329,8 +329,6 @@ namespace Com.Cyvotix.FlipTheBoard
         void BuildAtlases(AtlasSwitcher switcher) {
             switcher.referenceAtlas_1 = Add<UIAtlas>(_prefabs, "ReferenceAtlas1");
             switcher.referenceAtlas_2 = Add<UIAtlas>(_prefabs, "ReferenceAtlas2");
-            switcher.referenceFont64 = Add<UIFont>(_prefabs, "ReferenceFont64");
-            switcher.referenceFont128 = Add<UIFont>(_prefabs, "ReferenceFont128");
             switcher.availableAtalses_1 = AtlasVariants("Atlas1");
             switcher.availableAtalses_2 = AtlasVariants("Atlas2");
         }
