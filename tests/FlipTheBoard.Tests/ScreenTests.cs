@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Com.Cyvotix.FlipTheBoard.Managers;
 using Com.Cyvotix.FlipTheBoard.Static;

@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Linq;
 using Com.Cyvotix.FlipTheBoard.BoardView;
 using Com.Cyvotix.FlipTheBoard.Managers;
 using Com.Cyvotix.FlipTheBoard.Model;
