@@ -247,7 +247,7 @@ namespace Com.Cyvotix.FlipTheBoard
             clip.AddEvent(playSound);
             Animation animation = item.AddComponent<Animation>();
             animation.clip = clip;
-            animation.playAutomatically = true;
+            animation.playAutomatically = false;
             return item;
         }
 

@@ -50,8 +50,8 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 				// seconds.
 				yield return new WaitForSeconds (animationSpeed);
 				GameObject achievement = (i == SuperAchIndex) ? achievementSuper : achievementStar;
-				NGUITools.AddChild (achievementItemParents[i], achievement);
-				achievement.GetComponent<Animation>().Play();
+				GameObject item = NGUITools.AddChild (achievementItemParents[i], achievement);
+				item.GetComponent<Animation>().Play();
 			}
 		}
 		
