@@ -15,7 +15,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 	    /// One unit of rotation per fifth of screen width dragged; a 1080 px wide screen gives 216
 	    /// px.
 	    /// </summary>
-	    private readonly float _minSwipeDistance = Screen.width / 5f;
+	    private float _minSwipeDistance;
 
 	    private bool _swipeBegan;
 	    private Vector2 _startPosition;
@@ -27,6 +27,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 
         private void Awake()
         {
+            _minSwipeDistance = Screen.width / 5f;
             _boardRotator = FindUtils.FindBoard().GetComponent<BoardRotator>();
         }
 
