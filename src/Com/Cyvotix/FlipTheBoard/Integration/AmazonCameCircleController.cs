@@ -54,6 +54,8 @@ public class AmazonCameCircleController : MonoBehaviour, IExternalAchievementCon
         // Each reward is sent as its percentage progress, one request per reward.
         foreach (MobileReward reward in rewards)
         {
+            AGSAchievementsClient.UpdateAchievementSucceededEvent  -= updateAchievementSucceeded;
+            AGSAchievementsClient.UpdateAchievementFailedEvent  -= updateAchievementFailed;
             AGSAchievementsClient.UpdateAchievementSucceededEvent  += updateAchievementSucceeded;
             AGSAchievementsClient.UpdateAchievementFailedEvent  += updateAchievementFailed;
 
@@ -68,6 +70,8 @@ public class AmazonCameCircleController : MonoBehaviour, IExternalAchievementCon
             return;
         }
 
+        AGSLeaderboardsClient.SubmitScoreSucceededEvent -= submitScoreSucceeded;
+        AGSLeaderboardsClient.SubmitScoreFailedEvent -= submitScoreFailed;
         AGSLeaderboardsClient.SubmitScoreSucceededEvent += submitScoreSucceeded;
         AGSLeaderboardsClient.SubmitScoreFailedEvent += submitScoreFailed;
         AGSLeaderboardsClient.SubmitScore("plumberbobleaderboardamazon", score);
