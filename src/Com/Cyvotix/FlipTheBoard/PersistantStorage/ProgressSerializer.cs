@@ -24,8 +24,8 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
 		/// </summary>
 		public static T Load<T>(string path){
 			var iostream = new MemoryStream();
-			using(var writer = new StreamWriter(iostream)){
-				StreamReader reader = new StreamReader(path);
+			using(var writer = new StreamWriter(iostream))
+			using(StreamReader reader = new StreamReader(path)){
 				string toDecrypt = reader.ReadToEnd();
 				string decrypted = DecryptData(toDecrypt);
 				writer.AutoFlush = true;
