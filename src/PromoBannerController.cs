@@ -13,7 +13,7 @@ public class PromoBannerController : MonoBehaviour {
 	/// Hides the banner outside Google Play, though the tween target below is still computed.
 	/// </summary>
 	void Awake () {
-		if (!MonoSingleton<BuildManager>.Instance.IsGooglePlay) {
+		if (!BuildManager.Instance.IsGooglePlay) {
 			gameObject.SetActive(false);
 		}
 

@@ -35,7 +35,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 	    {
 	        // While input is disallowed nothing is handled, so a move already begun stays open
 	        // until a release is seen while input is allowed again.
-	        if (MonoSingleton<InputValidator>.Instance.IsConnectioInputAllowed())
+	        if (InputValidator.Instance.IsConnectioInputAllowed())
 	        {
 	            HandleMouseInput();
 	        }
@@ -102,7 +102,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
         {
             LogMoveBegan(initialHitElement);
 
-            MonoSingleton<MoveManager>.Instance.OnBeginMove(initialHitElement);
+            MoveManager.Instance.OnBeginMove(initialHitElement);
             MoveBegan = true;
         }
 
@@ -157,7 +157,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
                  Logger.D("PATHFINDING!!! from " + lastElementID + " to " + nextElementID);
 
                 // The path is searched on the side of the element under the finger.
-                List<BoardElementApplied> path = MonoSingleton<PathFinder>.Instance.FindShortestPath(
+                List<BoardElementApplied> path = PathFinder.Instance.FindShortestPath(
                     lastElementID,
                     nextElementID,
                     nextElementSide);
@@ -186,7 +186,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
         
         private void OnMoveInProgress(BoardElementApplied nextElement)
         {
-            MonoSingleton<MoveManager>.Instance.OnMoveContinue(nextElement);
+            MoveManager.Instance.OnMoveContinue(nextElement);
         }
 
         private void HandleFingerUp()
@@ -197,7 +197,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 
         private void OnMoveFinished()
         {
-            MonoSingleton<MoveManager>.Instance.OnMoveFinished();
+            MoveManager.Instance.OnMoveFinished();
             MoveBegan = false;
         }
 
@@ -214,12 +214,12 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
         private bool AreAdjacent(BoardElementApplied lastElement, BoardElementApplied nextElement)
         {
             // Adjacency depends on the current level's board size, so a level has to be loaded.
-            return GeneralUtils.AreElementsAdjacent(lastElement.id, nextElement.id, MonoSingleton<GameManager>.Instance.CurrentGameLevel.BoardSize);
+            return GeneralUtils.AreElementsAdjacent(lastElement.id, nextElement.id, GameManager.Instance.CurrentGameLevel.BoardSize);
         }
 
         private BoardElementApplied LastMoveElement()
         {
-            return MonoSingleton<MoveManager>.Instance.GetLastElementOfCurrentMove();
+            return MoveManager.Instance.GetLastElementOfCurrentMove();
         }
 
         #region Logging

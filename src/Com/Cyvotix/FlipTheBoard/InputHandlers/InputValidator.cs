@@ -19,7 +19,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 
         public override void Init()
         {
-            _gameManager = MonoSingleton<GameManager>.Instance;
+            _gameManager = GameManager.Instance;
         }
 
         public void EnableGameInput()

@@ -33,7 +33,7 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
 
 	    private void Update()
 	    {
-	        if (MonoSingleton<InputValidator>.Instance.IsRotationSwipeAllowed())
+	        if (InputValidator.Instance.IsRotationSwipeAllowed())
             {
                 HandleSwipeGesture();
             }

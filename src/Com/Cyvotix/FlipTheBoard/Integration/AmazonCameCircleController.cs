@@ -93,7 +93,7 @@ public class AmazonCameCircleController : MonoBehaviour, IExternalAchievementCon
         Debug.Log("Service is ready");
         // Buttons are enabled only from this event, so they stay off if the service never becomes
         // ready.
-        MonoSingleton<ExternalAchievementManager>.Instance.EnableButtons();
+        ExternalAchievementManager.Instance.EnableButtons();
     }
 
     private void submitScoreSucceeded(string leaderboardId)

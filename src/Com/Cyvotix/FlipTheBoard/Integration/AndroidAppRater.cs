@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using Com.Cyvotix.Framework;
+using Com.Cyvotix.Managers;
 using Com.Cyvotix.FlipTheBoard.UI;
 using Com.Cyvotix.FlipTheBoard.Integration;
 using Com.Cyvotix.FlipTheBoard.PersistantStorage;
@@ -13,7 +14,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
         {
 			// Only Google Play builds ask for a rating, once per Start, and only when not yet
 			// rated and the stored counter allows it.
-			if (MonoSingleton<Com.Cyvotix.Managers.BuildManager>.Instance.IsGooglePlay)
+			if (BuildManager.Instance.IsGooglePlay)
 			{
 				TryShowRateAndroid();					
 			}
@@ -28,7 +29,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
             } 
             else if (PlayerPrefsStorage.IsCounterValidToShowRateDialog())
             {
-                MonoSingleton<DialogManager>.Instance.ShowRateUsDialog();
+                DialogManager.Instance.ShowRateUsDialog();
                 // The analytics event is logged only when the dialog is actually shown.
                 FlurryAnalyticsLogger.LogShowedRateAndroid();
             }

@@ -114,14 +114,14 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 			Material material = new Material(tileShader);
 			// The texture follows UIManager's current pack at call time; a pack outside the four
 			// registered throws.
-			material.mainTexture = _tileTexturesSolid[MonoSingleton<UIManager>.Instance.CurrentLevelPackName];
+			material.mainTexture = _tileTexturesSolid[UIManager.Instance.CurrentLevelPackName];
 			material.color = _tileColors[color];
 			return material;
 		}
 		public Material GetHoleTileMaterial(BubbleColors color){
 		
 			Material material = new Material(tileShader);
-			material.mainTexture = _tileTexturesHole[MonoSingleton<UIManager>.Instance.CurrentLevelPackName];
+			material.mainTexture = _tileTexturesHole[UIManager.Instance.CurrentLevelPackName];
 			material.color = _tileColors[color];
 			return material;
 		}

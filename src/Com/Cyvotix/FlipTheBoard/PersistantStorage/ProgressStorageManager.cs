@@ -24,8 +24,8 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
 		/// </summary>
 		public void ResetOverallProgress(){
 			PlayerPrefsStorage.ResetProgress();
-			MonoSingleton<UIManager>.Instance.CurrentLevelPackName = LevelPackNames.City;
-			MonoSingleton<ExternalAchievementManager>.Instance.ResetAchievements();
+			UIManager.Instance.CurrentLevelPackName = LevelPackNames.City;
+			ExternalAchievementManager.Instance.ResetAchievements();
 			
 			DeleteLevelAchievementsProgress();
 			CreateDefaultGameCenterAchievements();

@@ -11,9 +11,9 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 		/// an ad show.
 		/// </summary>
 		public void OnClick () {
-			MonoSingleton<TutorialManager>.Instance.FinishTutorial();
-			MonoSingleton<UIManager>.Instance.BackToCurrentLevelPackWhileInGame();
-			MonoSingleton<AdsManager>.Instance.ShowAdsOnLevelPickerScreen(AdsManager.AdProviders.Chartboost);
+			TutorialManager.Instance.FinishTutorial();
+			UIManager.Instance.BackToCurrentLevelPackWhileInGame();
+			AdsManager.Instance.ShowAdsOnLevelPickerScreen(AdsManager.AdProviders.Chartboost);
 		}
 	}
 }

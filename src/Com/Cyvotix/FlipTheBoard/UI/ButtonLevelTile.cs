@@ -13,7 +13,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 		
 		
 		void OnClick () {
-			MonoSingleton<GameManager>.Instance.LoadLevel(levelToLoad);
+			GameManager.Instance.LoadLevel(levelToLoad);
 		}
 	}
 }

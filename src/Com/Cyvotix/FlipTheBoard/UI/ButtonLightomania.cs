@@ -16,7 +16,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 		void OnClick () {
 			Debug.Log("Promo click");
 			// In other builds the click does nothing but log.
-			if (MonoSingleton<BuildManager>.Instance.IsGooglePlay) {
+			if (BuildManager.Instance.IsGooglePlay) {
 				Application.OpenURL(LightomaniaGooglePlayUrl);
 				FlurryAnalyticsLogger.LogClickedLightomania();
 			}

@@ -9,7 +9,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 		void OnClick () {
 			// The press is logged before the next level loads.
 			FlurryAnalyticsLogger.NextLevelButtonPressed();
-			MonoSingleton<GameManager>.Instance.LoadNextLevel();
+			GameManager.Instance.LoadNextLevel();
 		}
 	}
 }

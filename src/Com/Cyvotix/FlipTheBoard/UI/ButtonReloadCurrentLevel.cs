@@ -11,7 +11,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 		public void OnClick () {
 			// Ends any tutorial in progress before the level reloads.
 			tutorialManager.FinishTutorial();
-			MonoSingleton<UIManager>.Instance.ReloadCurrentlevel();
+			UIManager.Instance.ReloadCurrentlevel();
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 	
 		void OnClick () {
 			// Asks for confirmation before any reset happens.
-			MonoSingleton<DialogManager>.Instance.ShowResetProgressConfirmation();
+			DialogManager.Instance.ShowResetProgressConfirmation();
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 	
 		void OnClick () {
 			// Opens the external achievements view.
-			MonoSingleton<ExternalAchievementManager>.Instance.ShowAchievements();
+			ExternalAchievementManager.Instance.ShowAchievements();
 		}
 	}
 }

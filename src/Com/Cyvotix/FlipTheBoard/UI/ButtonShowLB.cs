@@ -8,7 +8,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 		
 		void OnClick () {
 			// Opens the external leaderboards view.
-			MonoSingleton<ExternalAchievementManager>.Instance.ShowLeaderBoards();
+			ExternalAchievementManager.Instance.ShowLeaderBoards();
 		}
 	}
 }

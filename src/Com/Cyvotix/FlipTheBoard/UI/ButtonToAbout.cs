@@ -8,7 +8,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 		
 		void OnClick () {
 			// Switches the UI to the About screen.
-			MonoSingleton<UIManager>.Instance.ShowAbout();
+			UIManager.Instance.ShowAbout();
 		}
 	}
 }

@@ -7,8 +7,8 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 
 		void OnClick () {
 			// Goes back to the pack grid, then may show an ad.
-			MonoSingleton<UIManager>.Instance.BackToCurrentLevelPackWhileInGame();
-			MonoSingleton<AdsManager>.Instance.ShowAdsOnLevelPickerScreen(AdsManager.AdProviders.Chartboost);
+			UIManager.Instance.BackToCurrentLevelPackWhileInGame();
+			AdsManager.Instance.ShowAdsOnLevelPickerScreen(AdsManager.AdProviders.Chartboost);
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 	public class ButtonToMainMenu : MonoBehaviour, IButtonOnClick {
 		
 		public void OnClick () {
-			MonoSingleton<UIManager>.Instance.ShowMainMenu();
+			UIManager.Instance.ShowMainMenu();
 		}
 	}
 }

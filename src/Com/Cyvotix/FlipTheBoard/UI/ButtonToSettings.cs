@@ -9,7 +9,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 
 		void OnClick () {
 			// The screen switch happens before the settings-entered event is logged.
-			MonoSingleton<UIManager>.Instance.ShowSettings();
+			UIManager.Instance.ShowSettings();
 			FlurryAnalyticsLogger.LogSettingsEntered();
 		}
 	}

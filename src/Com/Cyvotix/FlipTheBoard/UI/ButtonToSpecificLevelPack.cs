@@ -17,7 +17,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 		public UILabel levelPackAdditionalInfo;
 
 		void OnClick () {
-			MonoSingleton<UIManager>.Instance.ShowLevelPackGrid(levelPackName);
+			UIManager.Instance.ShowLevelPackGrid(levelPackName);
 			FlurryAnalyticsLogger.LogLevelPackEntered(levelPackName);
 		}
 

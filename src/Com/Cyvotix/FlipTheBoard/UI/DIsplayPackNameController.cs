@@ -32,7 +32,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 			foreach (KeyValuePair<string, GameObject> pair in _packNames) {
 				pair.Value.Disable();
 			}
-			_packNames[MonoSingleton<UIManager>.Instance.CurrentLevelPackName].Enable();
+			_packNames[UIManager.Instance.CurrentLevelPackName].Enable();
 		}
 	}
 }

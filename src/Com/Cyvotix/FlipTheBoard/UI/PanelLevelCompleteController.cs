@@ -19,7 +19,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 		/// Re-checked on every enable because the current level changes between showings.
 		/// </summary>
 		private void SetNextButtonVisibility () {
-			bool isCurrentLevelLast = MonoSingleton<GameManager>.Instance.IsCurrentLevelLast;
+			bool isCurrentLevelLast = GameManager.Instance.IsCurrentLevelLast;
 			if (isCurrentLevelLast) {
 				buttonNext.Disable();
 				Debug.Log("NEXT disable");

@@ -56,7 +56,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 		}
 		
 		private void ShowPraiseText (AchievementUtils.LevelCompletionStatus status) {
-			string phrase = MonoSingleton<PhrasesStorage>.Instance.GetPraiseText(status);
+			string phrase = PhrasesStorage.Instance.GetPraiseText(status);
 			praiseLabel.label.text = phrase;
 			praiseLabel.animation.Play();
 			Debug.Log(phrase);

@@ -110,7 +110,7 @@ namespace Com.Cyvotix.FlipTheBoard.Utilities
             var go = boardElement.gameObject;
             UpdateTileMaterial(go, BubbleColors.NoColor);
 
-            var matStorage = MonoSingleton<MaterialStorage>.Instance;
+            var matStorage = MaterialStorage.Instance;
             var noBubbleMat = matStorage.GetElementMaterial(BubbleColors.NoColor);
             if (go.transform.childCount == 1)
             {
@@ -131,7 +131,7 @@ namespace Com.Cyvotix.FlipTheBoard.Utilities
             // Update color inside object
             boardElement.color = color;
 
-            var matStorage = MonoSingleton<MaterialStorage>.Instance;
+            var matStorage = MaterialStorage.Instance;
             for (int i = 0; i < boardElement.gameObject.transform.childCount; i++)
             {
                 var child = boardElement.gameObject.transform.GetChild(i);
@@ -144,7 +144,7 @@ namespace Com.Cyvotix.FlipTheBoard.Utilities
         {
             // Throws if the tile has no BoardElementApplied.
             bool isHole = tile.GetComponent<BoardElementApplied>().IsHole();
-            var materialStorage = MonoSingleton<MaterialStorage>.Instance;
+            var materialStorage = MaterialStorage.Instance;
             tile.renderer.material = isHole
                 ? materialStorage.GetHoleTileMaterial(color)
                 : materialStorage.GetSolidTileMaterial(color);
