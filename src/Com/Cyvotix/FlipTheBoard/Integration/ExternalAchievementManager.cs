@@ -27,7 +27,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
             // controller.
             if (BuildManager.Instance.IsAmazon)
             {
-                _externalAchievementController = gameObject.AddComponent<AmazonCameCircleController>();
+                _externalAchievementController = gameObject.AddComponent<AmazonGameCircleController>();
             }
             else
             {

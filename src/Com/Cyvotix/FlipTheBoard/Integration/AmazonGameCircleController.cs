@@ -11,7 +11,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
 /// Bridges IExternalAchievementController to GameCircle; the show and submit calls return silently
 /// until the service reports ready.
 /// </summary>
-public class AmazonCameCircleController : MonoBehaviour, IExternalAchievementController 
+public class AmazonGameCircleController : MonoBehaviour, IExternalAchievementController 
 {
 	public void Initialize()
     {
