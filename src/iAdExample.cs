@@ -28,7 +28,7 @@ void Awake()
 				{
 						// The bottom banner is 6.2% of the height, rounded up; on a 1136-pixel
 						// screen that is 71 pixels, placed at y = 1065.
-						int height =Mathf.CeilToInt((float)Screen.height*6.2f/100);
+						int height =Mathf.CeilToInt(Screen.height*6.2f/100);
 						iAdBannerController.instance.initAndShowBanner(0,Screen.height-height,Screen.width,height);
 				}
 

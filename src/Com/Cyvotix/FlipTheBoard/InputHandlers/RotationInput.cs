@@ -53,12 +53,12 @@ namespace Com.Cyvotix.FlipTheBoard.InputHandlers
                 {
                     return;
                 }
-                _startPosition = (Vector2)touchPos;
+                _startPosition = touchPos;
                 _swipeBegan = true;
 
                 _boardRotator.IsRotating = true;
 
-                _previousTouchPosition = (Vector2)touchPos;
+                _previousTouchPosition = touchPos;
             }
             // finger stay on screen
             else if (Input.GetMouseButton(0) && _swipeBegan)
