@@ -24,7 +24,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration {
         /// </summary>
         public float CalculatePercentageProgress() {
             if (IsComplete()) {
-                return 100;
+                return MoblieAchievementUtils.AchievementCompletePercent;
             }
 
             // The cast to float comes first because integer division would turn all partial

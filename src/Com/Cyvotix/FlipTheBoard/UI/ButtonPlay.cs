@@ -12,7 +12,7 @@ namespace Com.Cyvotix.FlipTheBoard.UI {
 			// list shows from the next run on.
 			if (PlayerPrefsStorage.IsUserPlayingFirstTime()) {
 				Debug.Log("Playing First Time");
-				GameManager.Instance.LoadLevel(0);
+				GameManager.Instance.LoadLevel(GameManager.FirstLevelIndex);
 				PlayerPrefsStorage.MarkAlreadyPlayedGame();
 			} else {
 				Debug.Log("Already played");
