@@ -132,9 +132,9 @@ namespace Com.Cyvotix.FlipTheBoard.Managers
 		}
         
 		void LogLevelCompletion() {
-            var lastLevelIndex = new ProgressStorageManager().LoadProgress(UIManager.Instance.CurrentLevelPackName).CompletedLevelsCount;
-            var isFirstCompletion = lastLevelIndex == _currentGameLevel.LevelIndex;
-            Debug.Log("Completed first time?: " + isFirstCompletion + ", cur index: " + _currentGameLevel.LevelIndex + ", compl count : " + lastLevelIndex);
+            var completedLevelsCount = new ProgressStorageManager().LoadProgress(UIManager.Instance.CurrentLevelPackName).CompletedLevelsCount;
+            var isFirstCompletion = completedLevelsCount == _currentGameLevel.LevelIndex;
+            Debug.Log("Completed first time?: " + isFirstCompletion + ", cur index: " + _currentGameLevel.LevelIndex + ", compl count : " + completedLevelsCount);
             FlurryAnalyticsLogger.LogLevelComplete(_currentGameLevel.LevelIndex, CurrentAchievement.completionStatus,
                                                    isFirstCompletion);
         }

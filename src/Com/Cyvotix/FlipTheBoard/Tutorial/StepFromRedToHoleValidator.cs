@@ -15,10 +15,10 @@ namespace Com.Cyvotix.FlipTheBoard.Tutorial {
 		public bool IsInitialMoveValid (BoardElementApplied initialElementApplied) {
 			bool isHydrant = initialElementApplied.IsHydrant ();
 			bool isRed = initialElementApplied.color == BubbleColors.Red;
-			bool isSix = initialElementApplied.id == TutorialUtils.RedHydrantId1;
+			bool isFirstRedHydrantId = initialElementApplied.id == TutorialUtils.RedHydrantId1;
 			// All three tutorial conditions must hold before the regular validator is even
 			// consulted.
-			return isHydrant && isRed && isSix && _moveValidator.IsInitialMoveValid (initialElementApplied);
+			return isHydrant && isRed && isFirstRedHydrantId && _moveValidator.IsInitialMoveValid (initialElementApplied);
 		}
 		
 		/// <summary>
