@@ -71,9 +71,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
             AndroidJavaClass secure = new AndroidJavaClass ("android.provider.Settings$Secure");
             string androidIdKey = secure.GetStatic<string>("ANDROID_ID");
 
-            string id = secure.CallStatic<string>("getString", contentResolver, androidIdKey);
-
-            return id;
+            return secure.CallStatic<string>("getString", contentResolver, androidIdKey);
         }
     }
 }

@@ -66,9 +66,8 @@ namespace Com.Cyvotix.FlipTheBoard.Managers {
                                   + _currentPlayDuration);
             Debug.Log("CalculateLevelAchievement() : perfectMoveCount: " + perfectMoveCount + ", currentMoveCount: "
                                   + _currentMoveCount);
-            var achievement = calculator.CalculateLevelAchievement(perfectTime, _currentPlayDuration, perfectMoveCount,
-                                                                   _currentMoveCount);
-            return achievement;
+            return calculator.CalculateLevelAchievement(perfectTime, _currentPlayDuration, perfectMoveCount,
+                                                        _currentMoveCount);
         }
 
         void StopTrackingProgress() {

@@ -96,8 +96,7 @@ namespace Com.Cyvotix.FlipTheBoard.Moves
 		}
 		
 		IEnumerable<MoveKey> GetMoveKeysOfSameColor(BubbleColors color){
-			IEnumerable<MoveKey> sameColorMoves = _savedMoves.Keys.Where(sameColorMove => sameColorMove.BubbleColor == color);
-			return sameColorMoves;
+			return _savedMoves.Keys.Where(sameColorMove => sameColorMove.BubbleColor == color);
 		}
 	}
 }

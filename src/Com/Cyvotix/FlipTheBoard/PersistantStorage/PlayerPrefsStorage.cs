@@ -59,9 +59,7 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
 		
 		public static bool IsTutoriaAlreadyCompleted()
 		{
-			int isTutorialCompleteVal= PlayerPrefs.GetInt (IsTutorialComplete);
-			bool isTutorialCompleted = (isTutorialCompleteVal == StorageTrue);
-			return isTutorialCompleted;
+			return (PlayerPrefs.GetInt (IsTutorialComplete) == StorageTrue);
 		}
 		
 		public static void MarkTutorialAsCompleted()
@@ -242,8 +240,7 @@ namespace Com.Cyvotix.FlipTheBoard.PersistantStorage
 		}
 		
 		public static bool AlreadyRatedAndroid(){
-			int alreadyRatedVal = PlayerPrefs.GetInt(AndroidRated);
-			return (alreadyRatedVal == StorageTrue);
+			return (PlayerPrefs.GetInt(AndroidRated) == StorageTrue);
 		}
 		
 		public static bool IsCounterValidToShowRateDialog(){

@@ -95,9 +95,7 @@ namespace Com.Cyvotix.FlipTheBoard.Utilities
             const float boardMarginPercent = 0.1f; // percent of screen
 
             var fictiveBoardWidth = boardSize * (1 + boardMarginPercent);
-            var d = fictiveBoardWidth / (2f * Mathf.Tan(horFovRads / 2));
-
-            return d;
+            return fictiveBoardWidth / (2f * Mathf.Tan(horFovRads / 2));
         }
 
         /// <summary>
