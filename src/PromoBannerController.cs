@@ -19,7 +19,7 @@ public class PromoBannerController : MonoBehaviour {
 
 		float scaleY = banner.transform.localScale.y;
 		float h = Mathf.Abs (scaleY);
-		UnityEngine.Debug.Log("Banner h: " + h);
+		Debug.Log("Banner h: " + h);
 		// Slides the banner by its own height, e.g. height 100 at y 20 gives target y -120.
 		float toPositionY = -h - banner.transform.localPosition.y;
 

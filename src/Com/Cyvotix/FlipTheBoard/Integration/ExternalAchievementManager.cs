@@ -101,7 +101,7 @@ namespace Com.Cyvotix.FlipTheBoard.Integration
             {
                 // Logs every reward, including incomplete ones. The controller later filters these
                 // and sends only the completed rewards.
-                MonoBehaviour.print(achievement.Id + " : " + achievement.CalculatePercentageProgress());
+                print(achievement.Id + " : " + achievement.CalculatePercentageProgress());
             }
             _externalAchievementController.SubmitAllAchievements(achievements);
         }
